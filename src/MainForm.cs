@@ -488,10 +488,10 @@ namespace IxvoNor
 					}				
 				}
 
-				// next is serial:
+				// next is USB:
 				foreach (PortInfo _p in ports)
 				{
-					if (_p.bus == Bus.Serial && !l.Contains(_p))
+					if (_p.bus == Bus.USB && !l.Contains(_p))
 					{
 						l.Add(_p);
 					}
@@ -729,10 +729,10 @@ namespace IxvoNor
 					}
 				}
 
-				// next is serial:
+				// next is USB:
 				foreach (PortInfo _p in ports)
 				{
-					if (_p.bus == Bus.Serial && !l.Contains(_p))
+					if (_p.bus == Bus.USB && !l.Contains(_p))
 					{
 						l.Add(_p);
 					}
