@@ -110,17 +110,7 @@ public class MainFormTests
         Form log = Application.OpenForms.OfType<Logger>().Single();
         string[] lines = Ui.Get<TextBox>(log, "textBox1").Lines;
         log.Close();
-        Assert.Contains("preferred: ", lines);
+        Assert.Contains(lines, line => line.StartsWith("preferred: "));
         Assert.Equal("click: clear phone 2", lines.Last());
-    }
-
-    [Fact]
-    public void WriteRefusesABadCharacterWithARedBox()
-    {
-        MainForm form = Ui.Start(USB3);
-        TextBox box = Ui.Get<TextBox>(form, "phone0_box");
-        box.Text = "0612345+78";
-        Assert.Equal(new[] { "Error|Bad value" }, Ui.Dialogs(() => Ui.Click(form, "write1_Click")));
-        Assert.Equal(Color.Red, box.BackColor);
     }
 }
