@@ -62,6 +62,7 @@ namespace IxvoNor
             // One extra step beyond the slice count is kept for the unlock reply, so the bar fills
             // completely only after a successful unlock.
             progressBar1.Maximum = slices + 1;
+            bool failed = false;
             for (int i = 0; i < slices; i++)
             {
                 buffer = new MemoryStream();
@@ -73,7 +74,8 @@ namespace IxvoNor
                 {
                     richTextBox1.AppendText("error, load slice command failed ...\n");
                     // After a failed slice the unlock is still sent, so the reader is never left
-                    // in the locked state by this method.
+                    // in the locked state by this method, but the update is not reported a success.
+                    failed = true;
                     break;
                 }
                 progressBar1.Value = i + 1;
@@ -87,7 +89,7 @@ namespace IxvoNor
             richTextBox1.AppendText("unlocking application ... ");
             comm.send_raw_command(cmd_unlock);
             res = comm.ReadByte();
-            if (res == ANS_UNLOCK)
+            if (res == ANS_UNLOCK && !failed)
             {
                 progressBar1.Value = progressBar1.Maximum;
                 richTextBox1.AppendText("success.\n");
@@ -95,8 +97,8 @@ namespace IxvoNor
                 int take = ulck - start;
                 richTextBox1.AppendText("Took " + (take) + " ms.\n");
 
-                // Callers read this field after the form closes: 0 means the unlock was
-                // acknowledged, and it keeps its initial -1 on any failure.
+                // Callers read this field after the form closes: 0 means every slice and the
+                // unlock were acknowledged, and it keeps its initial -1 on any failure.
                 this.res = 0;
             }
             else

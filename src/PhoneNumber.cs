@@ -100,8 +100,11 @@ namespace IxvoNor
         private static byte[] uncompress(byte[] phone, int offset)
         {
             byte[] buf = new byte[16];
-            uncompress_32(phone, offset + 0, 4, buf, 0, 7, 16);
-            uncompress_32(phone, offset + 4, 4, buf, 7, 9, 11);
+            // uncompress_32 consumes its source, so it works on a copy and the caller's bytes stay.
+            byte[] copy = new byte[8];
+            Array.Copy(phone, offset, copy, 0, 8);
+            uncompress_32(copy, 0, 4, buf, 0, 7, 16);
+            uncompress_32(copy, 4, 4, buf, 7, 9, 11);
             return buf;
         }
 
@@ -150,6 +153,8 @@ namespace IxvoNor
                 if (ch == ' ')
                     return true;
                 if (ch == '+')
+                    return true;
+                if (ch == '-')
                     return true;
             }
             return false;

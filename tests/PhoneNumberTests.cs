@@ -14,12 +14,13 @@ public class PhoneNumberTests
         Ui.Call(PHONE, "write_to", "0612 34", buffer, 8);
         Assert.Equal("+33*6-1234567890", Ui.Call(PHONE, "read_from", buffer, 0));
         Assert.Equal("0612 34         ", Ui.Call(PHONE, "read_from", buffer, 8));
+        Assert.Equal("+33*6-1234567890", Ui.Call(PHONE, "read_from", buffer, 0));
     }
 
     [Theory]
     [InlineData(0, '+', true)]
     [InlineData(6, '*', true)]
-    [InlineData(3, '-', false)]
+    [InlineData(3, '-', true)]
     [InlineData(2, 'a', false)]
     [InlineData(7, '+', false)]
     [InlineData(7, '*', false)]

@@ -82,6 +82,16 @@ public class ReaderTests
     }
 
     [Fact]
+    public void AnUpdateWithAFailedSliceIsReportedAFailure()
+    {
+        using (SimulatedReader reader = new SimulatedReader("COM3", "--app 1 1 --bad-slice 2 " + SimulatedReader.TAG))
+        {
+            Assert.Equal(new[] { "Error|Failed to update" }, Read(Start(1, MainFormTests.USB3)));
+            Assert.Contains("unlock after 2 slices", reader.Log);
+        }
+    }
+
+    [Fact]
     public void WriteNeedsAReadFirst()
     {
         MainForm form = Start(1, MainFormTests.USB3);

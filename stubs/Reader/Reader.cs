@@ -3,7 +3,8 @@
 //   socat PTY,link=COM3,raw,echo=0 EXEC:"mono Reader.exe [options]"
 // Options: --app ID VERSION (the application it starts with; default 2 4);
 //   --tag FDXB PHONES UID (a transponder on it: 8, 16 and 4 bytes in hex);
-//   --bad-phones, --bad-uid (its phone block or its UID can't be read).
+//   --bad-phones, --bad-uid (its phone block or its UID can't be read);
+//   --bad-slice N (the Nth slice of a firmware update fails and is not acknowledged).
 // It tells what it did on standard error, a line a command.
 using System;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ namespace Stubs.Reader
         static byte[] fdxb, phones, uid;
         static bool badPhones, badUid;
         static byte[] header;
-        static int slices;
+        static int slices, badSlice;
         static Stream output;
 
         static int Main(string[] args)
@@ -39,6 +40,8 @@ namespace Stubs.Reader
                     badPhones = true;
                 else if (args[i] == "--bad-uid")
                     badUid = true;
+                else if (args[i] == "--bad-slice")
+                    badSlice = int.Parse(args[++i]);
                 else
                 {
                     Console.Error.WriteLine("unknown option: " + args[i]);
@@ -113,8 +116,8 @@ namespace Stubs.Reader
             else if (frame[0] == 0x01 && frame.Length == 81 && header != null)
             {
                 slices++;
-                Console.Error.WriteLine("slice " + slices);
-                Send(new byte[] { 130 });
+                Console.Error.WriteLine("slice " + slices + (slices == badSlice ? " failed" : ""));
+                Send(new byte[] { (byte)(slices == badSlice ? 0x7E : 130) });
             }
             else if (frame[0] == 0x02 && header != null)
             {
