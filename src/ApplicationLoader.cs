@@ -41,10 +41,10 @@ namespace IxvoNor
             richTextBox1.AppendText("sending application ...\n");
 
             // ask application to lock itself into flash memory now
-            int res = comm.ReadByte();
-            if (res != ANS_LOCK)
+            int answer = comm.ReadByte();
+            if (answer != ANS_LOCK)
             {
-                richTextBox1.AppendText(res + "\n");
+                richTextBox1.AppendText(answer + "\n");
                 richTextBox1.AppendText("error, lock command failed ...\n");
                 Thread.Sleep(1000);
                 Close();
@@ -69,8 +69,8 @@ namespace IxvoNor
                 buffer.WriteByte(CMD_LOAD_SLICE);
                 buffer.Write(app, 16 + 80 * i, 80);
                 comm.send_raw_command(buffer.ToArray());
-                res = comm.ReadByte();
-                if (res != ANS_LOAD_SLICE)
+                answer = comm.ReadByte();
+                if (answer != ANS_LOAD_SLICE)
                 {
                     richTextBox1.AppendText("error, load slice command failed ...\n");
                     // After a failed slice the unlock is still sent, so the reader is never left
@@ -88,8 +88,8 @@ namespace IxvoNor
             // ask application to unlock itself by rebooting
             richTextBox1.AppendText("unlocking application ... ");
             comm.send_raw_command(cmd_unlock);
-            res = comm.ReadByte();
-            if (res == ANS_UNLOCK && !failed)
+            answer = comm.ReadByte();
+            if (answer == ANS_UNLOCK && !failed)
             {
                 progressBar1.Value = progressBar1.Maximum;
                 richTextBox1.AppendText("success.\n");

@@ -20,8 +20,8 @@ namespace IxvoNor
 		public static bool FRENCH_MODE = false;
 		public static Color DISABLED_COLOR = Color.LightGray;
 
-		const int TORSAVIK_APPICATION_ID = 2;
-		const int TORSAVIK_APPICATION_VERSION = 4;
+		const int TORSAVIK_APPLICATION_ID = 2;
+		const int TORSAVIK_APPLICATION_VERSION = 4;
 
 		// res:
 		const int SUCCESS				= 0;
@@ -362,7 +362,7 @@ namespace IxvoNor
 				return 1;
 			}
 
-			bool b2 = comm.ping(TORSAVIK_APPICATION_ID);
+			bool b2 = comm.ping(TORSAVIK_APPLICATION_ID);
 			if (!b2)
 			{
 				Logger.log("read: ping failed");   
@@ -373,7 +373,7 @@ namespace IxvoNor
 			// A reader running a different application id or version gets a firmware upload, and
 			// this attempt ends with 4 (FAILED_BUT_SILENT). The caller shows its own result dialog
 			// and doesn't repeat the read, so the user has to press Read again.
-			if (ai == null || ((ai.id != TORSAVIK_APPICATION_ID) || (ai.version != TORSAVIK_APPICATION_VERSION)))
+			if (ai == null || ((ai.id != TORSAVIK_APPLICATION_ID) || (ai.version != TORSAVIK_APPLICATION_VERSION)))
 			{
 				Logger.log("read: bad application -> updating ...");   
 				this.send_application(comm);
@@ -644,7 +644,7 @@ namespace IxvoNor
 				return 1;
 			}
 
-			bool b2 = comm.ping(TORSAVIK_APPICATION_ID);
+			bool b2 = comm.ping(TORSAVIK_APPLICATION_ID);
 			if (!b2)
 			{
 				Logger.log("write: ping failed");
@@ -652,7 +652,7 @@ namespace IxvoNor
 				return (2);
 			}
 			AppInfo ai = comm.get_loaded_application();
-			if (ai == null || ((ai.id != 2) || (ai.version != TORSAVIK_APPICATION_VERSION)))
+			if (ai == null || ((ai.id != 2) || (ai.version != TORSAVIK_APPLICATION_VERSION)))
 			{
 				Logger.log("write: bad application -> updating ...");
 				this.send_application(comm);

@@ -83,17 +83,17 @@ namespace IxvoNor
             for (int i = 0; i < dst_length; i++)
             {
                 int j;
-                ushort divisor = 0;
+                ushort remainder = 0;
                 for (j = 0; j < src_length; j++)
                 {
                     // The running remainder is below radix (at most 16), so shifting it by 8 and
                     // adding a byte stays under 4352 and fits a ushort.
-                    divisor <<= 8;
-                    divisor += src[src_off + j];
-                    src[src_off + j] = (byte)(divisor / radix);
-                    divisor %= (ushort)radix;
+                    remainder <<= 8;
+                    remainder += src[src_off + j];
+                    src[src_off + j] = (byte)(remainder / radix);
+                    remainder %= (ushort)radix;
                 }
-                dst[dst_off + dst_length - i - 1] = (byte)divisor;
+                dst[dst_off + dst_length - i - 1] = (byte)remainder;
             } // for (i)
         }
 
@@ -112,17 +112,17 @@ namespace IxvoNor
         {
             // long is needed because 11^9 and the 4-byte result exceed int. Digits are weighted
             // from the rightmost symbol.
-            long divisor = 0; long factor = 1;
+            long value = 0; long factor = 1;
             for (int i = src_count - 1; i >= 0; i--)
             {
                 int digit = (int)src[src_off + i];
-                divisor += digit * factor;
+                value += digit * factor;
                 factor *= radix;
             }
-            dst[dst_off + 0] = (byte)((divisor >> 24) & 255);
-            dst[dst_off + 1] = (byte)((divisor >> 16) & 255);
-            dst[dst_off + 2] = (byte)((divisor >> 8) & 255);
-            dst[dst_off + 3] = (byte)((divisor >> 0) & 255);
+            dst[dst_off + 0] = (byte)((value >> 24) & 255);
+            dst[dst_off + 1] = (byte)((value >> 16) & 255);
+            dst[dst_off + 2] = (byte)((value >> 8) & 255);
+            dst[dst_off + 3] = (byte)((value >> 0) & 255);
         }
 
         private static byte[] compress(byte[] pnum)

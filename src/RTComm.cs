@@ -59,9 +59,9 @@ namespace IxvoNor
 
             // Matches ports whose caption starts with "BT Port", USB devices with this VID/PID,
             // and Bluetooth devices exposing the Serial Port Profile UUID 00001101.
-            using (ManagementObjectSearcher sriData = new ManagementObjectSearcher("Select Caption,PNPDeviceID From Win32_PnPEntity Where (Caption Like 'BT Port%') or (PNPDeviceID Like 'USB\\\\VID_10C4&PID_EA60%' or PNPDeviceID Like 'BTHENUM\\\\{00001101-0000-1000-8000-00805F9B34FB}%')"))
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select Caption,PNPDeviceID From Win32_PnPEntity Where (Caption Like 'BT Port%') or (PNPDeviceID Like 'USB\\\\VID_10C4&PID_EA60%' or PNPDeviceID Like 'BTHENUM\\\\{00001101-0000-1000-8000-00805F9B34FB}%')"))
             {
-                ms = sriData.Get();
+                ms = searcher.Get();
             }
 
             foreach (ManagementBaseObject m in ms)
