@@ -94,8 +94,7 @@ namespace IxvoNor
                 progressBar1.Value = progressBar1.Maximum;
                 richTextBox1.AppendText("success.\n");
 
-                int take = ulck - start;
-                richTextBox1.AppendText("Took " + (take) + " ms.\n");
+                richTextBox1.AppendText("Took " + (ulck - start) + " ms.\n");
 
                 // Callers read this field after the form closes: 0 means every slice and the
                 // unlock were acknowledged, and it keeps its initial -1 on any failure.

@@ -198,7 +198,7 @@ namespace IxvoNor
 				phone0_box.Text = phone0.Substring(7, 9);
 
 				phone1_prefix.Text = phone1.Substring(0, 7);
-				phone1_box.Text = phone1.ToString().Substring(7, 9);
+				phone1_box.Text = phone1.Substring(7, 9);
 
 				// A number whose prefix is not exactly "   +330" is greyed out. The write handlers
 				// use that grey colour as the flag that refuses a write.
@@ -355,15 +355,13 @@ namespace IxvoNor
 			// unknown instead of success.
 			int res = ERROR_UNKNOWN;
 			RTComm comm = new RTComm();
-			bool b1 = comm.open(pname);
-			if (!b1)
+			if (!comm.open(pname))
 			{
 				Logger.log("read: open failed");   
 				return 1;
 			}
 
-			bool b2 = comm.ping(TORSAVIK_APPLICATION_ID);
-			if (!b2)
+			if (!comm.ping(TORSAVIK_APPLICATION_ID))
 			{
 				Logger.log("read: ping failed");   
 				comm.close();
@@ -637,15 +635,13 @@ namespace IxvoNor
 			Logger.log("write: port = " + pname + ", no = " + no);
 			int res = ERROR_UNKNOWN;
 			RTComm comm = new RTComm();
-			bool b1 = comm.open(pname);
-			if (!b1)
+			if (!comm.open(pname))
 			{
 				Logger.log("write: open failed");
 				return 1;
 			}
 
-			bool b2 = comm.ping(TORSAVIK_APPLICATION_ID);
-			if (!b2)
+			if (!comm.ping(TORSAVIK_APPLICATION_ID))
 			{
 				Logger.log("write: ping failed");
 				comm.close();
@@ -859,8 +855,7 @@ namespace IxvoNor
 				 {
 					 devinfo.DeviceName = "RT100-V8";
 					 devinfo.Update();
-					 bool enableService = true;
-					 devinfo.SetServiceState(BluetoothService.SerialPort, enableService, true);
+					 devinfo.SetServiceState(BluetoothService.SerialPort, true, true);
 					 Cursor = Cursors.Default;
 					 MessageBox.Show(Lang.get(Lang.BT_OK), Lang.get(Lang.SUCCESS));
 				 }

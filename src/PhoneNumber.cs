@@ -52,8 +52,7 @@ namespace IxvoNor
                     raw[i] = (byte)num2bin(' ');
             }
 
-            byte[] to_write = compress(raw);
-            Array.Copy(to_write, 0, buffer, offset, 8);
+            Array.Copy(compress(raw), 0, buffer, offset, 8);
         }
 
         private static int num2bin(char c)
@@ -115,7 +114,7 @@ namespace IxvoNor
             long value = 0; long factor = 1;
             for (int i = src_count - 1; i >= 0; i--)
             {
-                int digit = (int)src[src_off + i];
+                int digit = src[src_off + i];
                 value += digit * factor;
                 factor *= radix;
             }

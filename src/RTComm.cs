@@ -122,7 +122,7 @@ namespace IxvoNor
                 escaped[i0++] = b;
                 if (b == 0xFE)
                 {
-                    escaped[i0++] = (byte)0xFE;
+                    escaped[i0++] = 0xFE;
                 }
             }
             m_port.Write(escaped, 0, i0);
