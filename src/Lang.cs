@@ -198,7 +198,7 @@ namespace IxvoNor
         {
             String[] names = new String[Languages.Count];
             for (int i = 0; i < Languages.Count; i++)
-                names[i] = Languages[i][0];
+                names[i] = Languages[i][NAME];
             return names;
         }
     }

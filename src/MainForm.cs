@@ -358,14 +358,14 @@ namespace IxvoNor
 			if (!comm.open(pname))
 			{
 				Logger.log("read: open failed");   
-				return 1;
+				return ERROR_OPENING_PORT;
 			}
 
 			if (!comm.ping(TORSAVIK_APPLICATION_ID))
 			{
 				Logger.log("read: ping failed");   
 				comm.close();
-				return (2);
+				return ERROR_NO_READER_FOUND;
 			}
 			AppInfo ai = comm.get_loaded_application();
 			// A reader running a different application id or version gets a firmware upload, and
@@ -376,7 +376,7 @@ namespace IxvoNor
 				Logger.log("read: bad application -> updating ...");   
 				this.send_application(comm);
 				comm.close();
-				return (4);
+				return FAILED_BUT_SILENT;
 			}
 			Logger.log("read: sending command");   
 			try
@@ -638,22 +638,22 @@ namespace IxvoNor
 			if (!comm.open(pname))
 			{
 				Logger.log("write: open failed");
-				return 1;
+				return ERROR_OPENING_PORT;
 			}
 
 			if (!comm.ping(TORSAVIK_APPLICATION_ID))
 			{
 				Logger.log("write: ping failed");
 				comm.close();
-				return (2);
+				return ERROR_NO_READER_FOUND;
 			}
 			AppInfo ai = comm.get_loaded_application();
-			if (ai == null || ((ai.id != 2) || (ai.version != TORSAVIK_APPLICATION_VERSION)))
+			if (ai == null || ((ai.id != TORSAVIK_APPLICATION_ID) || (ai.version != TORSAVIK_APPLICATION_VERSION)))
 			{
 				Logger.log("write: bad application -> updating ...");
 				this.send_application(comm);
 				comm.close();
-				return (4);
+				return FAILED_BUT_SILENT;
 			}
 			Logger.log("write: sending command");
 			try
